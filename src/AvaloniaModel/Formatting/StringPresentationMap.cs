@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using Avalonia.Metadata;
 using JetBrains.Common.Timeline.Framework.Interface;
-using JetBrains.DataFlow;
 using JetBrains.Util;
 
 namespace JetBrains.Common.Timeline.Framework.View.Avalonia.Formatting;

@@ -9,7 +9,6 @@ using JetBrains.UI.Avalonia;
 using JetBrains.UI.Avalonia.DataRules;
 using JetBrains.UI.Avalonia.Utils;
 using JetBrains.Util;
-using JetBrains.Util.dataStructures;
 using JetBrains.Util.Media;
 using JetBrains.Util.NetFX.Interop;
 

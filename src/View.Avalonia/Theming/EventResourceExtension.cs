@@ -5,7 +5,6 @@ using Avalonia.Controls;
 using Avalonia.Data;
 using Avalonia.Data.Core;
 using JetBrains.Annotations;
-using JetBrains.Application.UI.Options;
 using JetBrains.Common.Timeline.EventLog.Interface;
 using JetBrains.Common.Timeline.Framework.Interface;
 using JetBrains.UI.Avalonia.MarkupExtensions;

@@ -6,7 +6,6 @@ using Avalonia.Data;
 using Avalonia.Data.Core;
 using Avalonia.Media;
 using JetBrains.Annotations;
-using JetBrains.Application.UI.Options;
 using JetBrains.Common.Timeline.EventLog.Interface;
 using JetBrains.Common.Timeline.Framework.Interface;
 using JetBrains.Common.UI.Avalonia.Theming;

@@ -1,10 +1,10 @@
 using System.Diagnostics.CodeAnalysis;
+using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Media;
 using JetBrains.Annotations;
 using JetBrains.Common.Timeline.Framework.Interface.Theming;
 using JetBrains.Common.UI.Avalonia.Theming;
-using JetBrains.UI.Avalonia.Visuals;
 
 namespace JetBrains.Common.Timeline.Framework.View.Avalonia.Theming
 {

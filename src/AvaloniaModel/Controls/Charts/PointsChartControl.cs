@@ -96,6 +96,20 @@ public class PointsChartControl : TimelineFrameworkElementBase
       .Subscribe(IsActiveAndLoadedProvider, OnSourceUpdated);
   }
 
+  public override void Render(DrawingContext drawingContext)
+  {
+    if (myData.Points == null)
+      return;
+    var height = Bounds.Height;
+    var scale = myData.MaxValue > 0 ? height / myData.MaxValue : 0;
+    var line = myData.Points.Select(p => new global::Avalonia.Point(p.X, height - p.Y * scale)).ToList();
+    if (line.Count == 0 || !DrawZero && myData.Points.All(p => p.Y == 0))
+      return;
+    var area = line.Prepend(new global::Avalonia.Point(line[0].X, height)).Append(new global::Avalonia.Point(line[line.Count - 1].X, height));
+    drawingContext.DrawGeometry(Fill, null, new PolylineGeometry(area, true));
+    drawingContext.DrawGeometry(null, Stroke, new PolylineGeometry(line, false));
+  }
+
   protected override void OnPropertyChanged(AvaloniaPropertyChangedEventArgs change)
   {
     base.OnPropertyChanged(change);
