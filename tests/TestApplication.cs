@@ -22,7 +22,7 @@ public class TestApplication : global::Avalonia.Application
   public static T LoadXaml<T>(string file) =>
     (T)AvaloniaXamlLoader.Load(new Uri($"avares://JetBrains.Common.Timeline.Framework.View.Avalonia.Tests/{file}"));
 
-  /// <summary>The frame's pixels, 4 bytes (B, G, R, A) each, row after row.</summary>
+  /// <summary>The frame's pixels, 4 bytes (R, G, B, A) each, row after row.</summary>
   public static byte[] Pixels(Bitmap frame)
   {
     var pixels = new byte[frame.PixelSize.Width * frame.PixelSize.Height * 4];
