@@ -10,7 +10,7 @@ namespace JetBrains.Common.UI.Avalonia.Theming
     /// <summary>The colour of the brush that the element's current theme holds for <paramref name="themeColor"/>, else the fallback.</summary>
     public static Color GetColorForCurrentTheme(this StyledElement element, EventTypeThemeColor themeColor, Color? fallbackColor)
     {
-      return element.FindResource(themeColor.BrushKey) is ISolidColorBrush brush ? brush.Color : fallbackColor ?? default;
+      return element.FindResource(element.ActualThemeVariant, themeColor.BrushKey) is ISolidColorBrush brush ? brush.Color : fallbackColor ?? default;
     }
   }
 }

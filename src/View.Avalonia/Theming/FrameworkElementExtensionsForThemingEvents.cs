@@ -21,7 +21,7 @@ namespace JetBrains.Common.Timeline.Framework.View.Avalonia.Theming
     public static Brush TryGetBrushForCurrentTheme(this StyledElement frameworkElement, int eventType, int modifier = 0)
     {
       var eventTypeThemeColor = EventTypeThemeColor.Resolve(eventType, modifier);
-      if (frameworkElement.FindResource(eventTypeThemeColor.BrushKey) is not Brush brush)
+      if (frameworkElement.FindResource(frameworkElement.ActualThemeVariant, eventTypeThemeColor.BrushKey) is not Brush brush)
         return null;
       return brush;
     }
