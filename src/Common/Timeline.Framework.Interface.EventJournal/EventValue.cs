@@ -18,6 +18,6 @@ namespace JetBrains.Common.Timeline.Framework.Interface.EventJournal
 
     public long ToInt64() => myValue;
 
-    public int ToInt32() => checked((int)myValue);
+    public int ToInt32() => (int)myValue;
   }
 }
