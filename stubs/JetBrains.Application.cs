@@ -9,12 +9,10 @@ namespace JetBrains.Application
   [AttributeUsage(AttributeTargets.Class)]
   public sealed class ShellComponentAttribute : Attribute
   {
+    // the shell reads how to instantiate the component; nothing here does
     public ShellComponentAttribute(Instantiation instantiation)
     {
-      Instantiation = instantiation;
     }
-
-    public Instantiation Instantiation { get; }
   }
 }
 
@@ -44,14 +42,9 @@ namespace JetBrains.Application.BuildScript.Application.Zones
 
 namespace JetBrains.Application.DataContext
 {
-  public class DataConstant<T>
+  /// <summary>The key of a piece of data of type <typeparamref name="T"/> in a data context.</summary>
+  public sealed class DataConstant<T>
   {
-    public DataConstant(string name)
-    {
-      Name = name;
-    }
-
-    public string Name { get; }
   }
 
   public interface IDataContext
@@ -62,6 +55,6 @@ namespace JetBrains.Application.DataContext
   public static class ApplicationDataConstants
   {
     /// <summary>The point on the screen, in pixels, that an action was called at.</summary>
-    public static readonly DataConstant<JetScreenPoint?> ScreenPoint = new DataConstant<JetScreenPoint?>(nameof(ScreenPoint));
+    public static readonly DataConstant<JetScreenPoint?> ScreenPoint = new DataConstant<JetScreenPoint?>();
   }
 }

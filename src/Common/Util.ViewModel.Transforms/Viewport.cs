@@ -56,6 +56,6 @@ namespace JetBrains.Common.Util.ViewModel.Transforms
 
   public static class ViewportDataConstants
   {
-    public static readonly DataConstant<IViewportZoomer> Zoomer = new DataConstant<IViewportZoomer>(nameof(Zoomer));
+    public static readonly DataConstant<IViewportZoomer> Zoomer = new DataConstant<IViewportZoomer>();
   }
 }
