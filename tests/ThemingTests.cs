@@ -45,11 +45,17 @@ public class ThemingTests
   }
 
   [AvaloniaFact]
-  public void EventResourceGivesTheResourceKeyedByTheEventTypeAndModifier()
+  public void EventResourceGivesTheResourceKeyedByTheEventTypeAndModifierAndFollowsAThemeSwitch()
   {
     var view = TestApplication.LoadXaml<ThemeVariantScope>("Theming.axaml");
-    view.Resources[new EventTypeWithModifier(5, 2)] = "allocations";
+    var themes = view.Resources.ThemeDictionaries;
+    ((ResourceDictionary)themes[ThemeVariant.Light])[new EventTypeWithModifier(5, 2)] = "allocations";
+    ((ResourceDictionary)themes[ThemeVariant.Dark])[new EventTypeWithModifier(5, 2)] = "dark allocations";
+    var content = (ContentControl)((StackPanel)view.Child).Children[3];
     view.DataContext = 5;
-    Assert.Equal("allocations", ((ContentControl)((StackPanel)view.Child).Children[3]).Content);
+    Assert.Equal("allocations", content.Content);
+
+    view.RequestedThemeVariant = ThemeVariant.Dark;
+    Assert.Equal("dark allocations", content.Content);
   }
 }

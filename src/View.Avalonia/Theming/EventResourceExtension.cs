@@ -56,7 +56,7 @@ namespace JetBrains.Common.Timeline.Framework.View.Avalonia.Theming
 
     protected override IEnumerable<AvaloniaProperty> AffectingProperties
     {
-      get { yield break; }
+      get { yield return global::Avalonia.Application.ActualThemeVariantProperty; }
     }
 
     protected override IEnumerable<IBinding> AffectingBindings
