@@ -30,7 +30,7 @@ public class PointsChartControl : TimelineFrameworkElementBase
   private readonly ISetProvider<PointsChartViewData> mySourceProvider;
   private PointsChartViewData myData;
 
-  private static void PropertyChangedCallback(AvaloniaPropertyChangedEventArgs args)
+  private static void OnSourceProviderChanged(AvaloniaPropertyChangedEventArgs args)
   {
     if (args.Sender is not PointsChartControl control)
       return;
@@ -48,7 +48,7 @@ public class PointsChartControl : TimelineFrameworkElementBase
     if (args.Sender is not PointsChartControl control)
       return;
     var viewport = args.NewValue as IViewport;
-    control.myViewportProvider.Source = (viewport)?.ToDataProvider();
+    control.myViewportProvider.Source = viewport?.ToDataProvider();
   }
 
   public bool DrawZero
@@ -116,6 +116,6 @@ public class PointsChartControl : TimelineFrameworkElementBase
     if (change.Property == ViewportProperty)
       OnViewportChanged(change);
     if (change.Property == SourceProviderProperty)
-      PropertyChangedCallback(change);
+      OnSourceProviderChanged(change);
   }
 }
