@@ -32,7 +32,7 @@ namespace JetBrains.Common.Timeline.Framework.View.Avalonia.Properties
     [UsedImplicitly]
     public static double GetViewportHorizontalOffset(Control element)
     {
-      return (double)element.GetValue(ViewportHorizontalOffsetProperty);
+      return element.GetValue(ViewportHorizontalOffsetProperty);
     }
 
     private static void OnIsViewportZoomerProviderChanged(AvaloniaPropertyChangedEventArgs<bool> args)
@@ -80,21 +80,21 @@ namespace JetBrains.Common.Timeline.Framework.View.Avalonia.Properties
     [UsedImplicitly]
     public static bool GetIsViewportZoomerProvider(Control element)
     {
-      return (bool)element.GetValue(IsViewportZoomerProviderProperty);
+      return element.GetValue(IsViewportZoomerProviderProperty);
     }
 
-    private static void OnViewportUpdate(AvaloniaPropertyChangedEventArgs<IViewport> obj)
+    private static void OnViewportUpdate(AvaloniaPropertyChangedEventArgs<IViewport> args)
     {
-      if (!IsViewportProvider(obj.Sender))
+      if (!IsViewportProvider(args.Sender))
         return;
-      if (obj.Sender is not Control uiElement)
+      if (args.Sender is not Control uiElement)
         return;
       UpdateViewportScreenWidth(uiElement);
     }
 
     private static bool IsViewportProvider(AvaloniaObject dependencyObject)
     {
-      return (bool)dependencyObject.GetValue(IsViewportScreenWidthProviderProperty);
+      return dependencyObject.GetValue(IsViewportScreenWidthProviderProperty);
     }
 
     public static void SetViewport(Control element, IViewport value)
@@ -104,15 +104,15 @@ namespace JetBrains.Common.Timeline.Framework.View.Avalonia.Properties
 
     public static IViewport GetViewport(Control element)
     {
-      return (IViewport)element.GetValue(ViewportProperty);
+      return element.GetValue(ViewportProperty);
     }
 
 
-    private static void OnIsViewportScreenWidthProviderChanged(AvaloniaPropertyChangedEventArgs<bool> obj)
+    private static void OnIsViewportScreenWidthProviderChanged(AvaloniaPropertyChangedEventArgs<bool> args)
     {
-      if (obj.Sender is not Control uiElement)
+      if (args.Sender is not Control uiElement)
         return;
-      if (obj.NewValue.Value)
+      if (args.NewValue.Value)
       {
         UpdateViewportScreenWidth(uiElement);
         uiElement.PropertyChanged += OnSizeChanged;
@@ -130,16 +130,16 @@ namespace JetBrains.Common.Timeline.Framework.View.Avalonia.Properties
       UpdateViewportScreenWidth(uiElement);
     }
 
-    private static void UpdateViewportScreenWidth(Control e)
+    private static void UpdateViewportScreenWidth(Control element)
     {
-      var viewport = GetViewport(e);
+      var viewport = GetViewport(element);
       if (viewport == null)
         return;
       var actualWidth = viewport.ScreenWidth;
-      var measuredWidth = ((Visual)e).Bounds.Width;
+      var measuredWidth = element.Bounds.Width;
       if (!(Math.Abs(actualWidth - measuredWidth) > 1.0E-05))
         return;
-      viewport.ScreenWidth = ((Visual)e).GetScreenSize(((Visual)e).Bounds.Size).Width;
+      viewport.ScreenWidth = element.GetScreenSize(element.Bounds.Size).Width;
     }
 
     [UsedImplicitly]
@@ -151,7 +151,7 @@ namespace JetBrains.Common.Timeline.Framework.View.Avalonia.Properties
     [UsedImplicitly]
     public static bool GetIsViewportScreenWidthProvider(Control element)
     {
-      return (bool)element.GetValue(IsViewportScreenWidthProviderProperty);
+      return element.GetValue(IsViewportScreenWidthProviderProperty);
     }
 
     #region Attached Properties
