@@ -27,17 +27,17 @@ public class EventValueConverter : ValueConverterBase
   {
     if (!(value is EventValue eventValue))
       return value;
-    string str = (string) null;
+    string str;
     switch (myPresentation)
     {
       case EventValuePresentation.MemoryAmount:
-        str = FormatUtils.FormatByteSize((double) eventValue.ToInt64()).ToString("N2", (IFormatProvider) culture);
+        str = FormatUtils.FormatByteSize(eventValue.ToInt64()).ToString("N2", culture);
         break;
       case EventValuePresentation.Percent:
-        str = ((long) eventValue.ToInt64()).ToString() + "%";
+        str = eventValue.ToInt64().ToString() + "%";
         break;
       default:
-        str = ((int) eventValue.ToInt32()).ToString();
+        str = eventValue.ToInt32().ToString();
         break;
     }
     

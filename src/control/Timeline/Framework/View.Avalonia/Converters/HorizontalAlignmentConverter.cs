@@ -15,10 +15,10 @@ public class HorizontalAlignmentConverter: ValueConverterBase
     
     return timelineHorizontalAlignment switch
     {
-      JetBrains.Common.Timeline.Framework.Interface.Wrappers.HorizontalAlignment.Right => global::Avalonia.Layout.HorizontalAlignment.Right,
-      JetBrains.Common.Timeline.Framework.Interface.Wrappers.HorizontalAlignment.Center => global::Avalonia.Layout.HorizontalAlignment.Center,
-      JetBrains.Common.Timeline.Framework.Interface.Wrappers.HorizontalAlignment.Left => global::Avalonia.Layout.HorizontalAlignment.Left,
-      JetBrains.Common.Timeline.Framework.Interface.Wrappers.HorizontalAlignment.Stretch => global::Avalonia.Layout.HorizontalAlignment.Stretch,
+      HorizontalAlignment.Right => global::Avalonia.Layout.HorizontalAlignment.Right,
+      HorizontalAlignment.Center => global::Avalonia.Layout.HorizontalAlignment.Center,
+      HorizontalAlignment.Left => global::Avalonia.Layout.HorizontalAlignment.Left,
+      HorizontalAlignment.Stretch => global::Avalonia.Layout.HorizontalAlignment.Stretch,
       _ => value
     };
   }

@@ -16,10 +16,10 @@ public class VerticalAlignmentConverter : ValueConverterBase
     
     return timelineVertAlignment switch
     {
-     JetBrains.Common.Timeline.Framework.Interface.Wrappers.VertAlignment.Stretch => global::Avalonia.Layout.VerticalAlignment.Stretch,
-     JetBrains.Common.Timeline.Framework.Interface.Wrappers.VertAlignment.Top => global::Avalonia.Layout.VerticalAlignment.Top,
-     JetBrains.Common.Timeline.Framework.Interface.Wrappers.VertAlignment.Bottom => global::Avalonia.Layout.VerticalAlignment.Bottom,
-     JetBrains.Common.Timeline.Framework.Interface.Wrappers.VertAlignment.Center => global::Avalonia.Layout.VerticalAlignment.Center,
+      VertAlignment.Stretch => VerticalAlignment.Stretch,
+      VertAlignment.Top => VerticalAlignment.Top,
+      VertAlignment.Bottom => VerticalAlignment.Bottom,
+      VertAlignment.Center => VerticalAlignment.Center,
       _ => value
     };
   }

@@ -74,8 +74,7 @@ namespace JetBrains.Common.Timeline.Framework.View.Avalonia.Theming
       var eventTypeWithModifier = Extract(affectingValues[Binding]);
       if (eventTypeWithModifier.EventType == -1)
         return null;
-      var resources = styledElement.FindResource(styledElement.ActualThemeVariant, eventTypeWithModifier);
-      return resources;
+      return styledElement.FindResource(styledElement.ActualThemeVariant, eventTypeWithModifier);
     }
 
     [UsedImplicitly]
